@@ -36,6 +36,8 @@ namespace InterfaceLib
             this.Controls.Add(this.pictureBox);
             this.Controls.Add(this.checkBox);
             this.Controls.Add(this.lblCaption);
+            this.BackColor = System.Drawing.SystemColors.Control;
+            this.ForeColor = System.Drawing.SystemColors.ControlText;
             this.Size = new System.Drawing.Size(200, 146);
             this.ResumeLayout(false);
         }
