@@ -132,6 +132,7 @@ namespace SearchProviders
                         HttpWebResponse theRes = (HttpWebResponse)theReq.GetResponse();
                         StreamReader theResStream = new StreamReader(theRes.GetResponseStream());
                         string theResBody = theResStream.ReadToEnd();
+                        theRes.Close();
 
                         // Offsets 18 skip the marker text, and the end is moved 18 characters
                         // back; if either marker is missing IndexOf gives -1 and Substring throws,
@@ -207,6 +208,7 @@ namespace SearchProviders
 
                         } while (bytesRead > 0 && isDownloadInProgress == true);
                         fsFileOut.Close();
+                        theRes.Close();
                         StartPosition = 0;
                         // Counts completed files for getOverallPercentage.
                         fraction++;
@@ -296,6 +298,7 @@ namespace SearchProviders
                                                                               ).ReadToEnd()
                                                                                        )
                                     );
+                    objResp.Close();
 
                     XmlNamespaceManager nsmRssChannel = new XmlNamespaceManager(xdSource.NameTable);
                     nsmRssChannel.AddNamespace("ns", "http://www.w3.org/2005/Atom");
