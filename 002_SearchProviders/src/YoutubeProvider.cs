@@ -216,6 +216,8 @@ namespace SearchProviders
                     }
                     else
                     {
+                        if (isDownloadInProgress == false)
+                            break;
                         Thread.Sleep(1000);
                     }
                 }
