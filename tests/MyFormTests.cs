@@ -1,5 +1,9 @@
+using System;
+using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
+using InterfaceLib;
 using NUnit.Framework;
 
 namespace SearchnDownload.Tests
@@ -16,6 +20,22 @@ namespace SearchnDownload.Tests
         internal static T Field<T>(object owner, string name)
         {
             return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        }
+
+        /// <summary>
+        /// Pumps the window's messages until done is true or the seconds run out.
+        /// </summary>
+        internal static bool WaitUntil(Func<bool> done, int seconds)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (!done())
+            {
+                if (DateTime.Now > end)
+                    return false;
+                Application.DoEvents();
+                Thread.Sleep(50);
+            }
+            return true;
         }
 
         [SetUp]
@@ -38,6 +58,17 @@ namespace SearchnDownload.Tests
             Assert.IsNotNull(form.Icon);
             Assert.IsNotNull(Field<Button>(form, "btnSeePreview").BackgroundImage);
             Assert.IsInstanceOf<IVideoSearch>(Field<object>(form, "obj"));
+        }
+
+        [Test]
+        public void SearchFillsThePreviewPanelWithCaptionedResults()
+        {
+            Field<TextBox>(form, "tbKeywords").Text = "guitar";
+            Field<TextBox>(form, "tbMaxResults").Text = "4";
+            Field<Button>(form, "btnSeePreview").PerformClick();
+            Assert.IsTrue(WaitUntil(() => Field<Label>(form, "lblPreviewStatus").Text == "结果显示", 30));
+            CollectionAssert.AreEqual(ProviderTests.Matches("guitar").Take(4).Select(fields => fields[1]),
+                Field<Panel>(form, "previewPanel").Controls.Cast<PreviewControl>().Select(pc => pc.caption));
         }
     }
 }
