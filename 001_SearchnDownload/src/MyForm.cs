@@ -27,7 +27,7 @@ namespace SearchnDownload
         /// <summary>
         /// Holds YoutubeFields items, in the same order as the thumbnails in previewPanel.
         /// </summary>
-        private ArrayList searchResults;
+        private ArrayList searchResults = new ArrayList();
         
         /// <summary>
         /// Set once from the folder dialog, with a trailing backslash, and reused afterwards.
