@@ -327,6 +327,7 @@ namespace SearchProviders
                     }
                     if (toDownload <= 0 || downloaded == 999)
                         break;
+                    continue;
                 }
                 catch (TimeoutException e)
                 {
@@ -336,8 +337,8 @@ namespace SearchProviders
                 {
                     MessageBox.Show(ex.Message + "The Search Results may not be comprehensive.");
                 }
-                // Runs after every pass including exceptions, so a failed request stops the loop
-                // instead of retrying.
+                // Runs only after a failed pass (a successful one continues above), so a failed
+                // request stops the loop instead of retrying.
                 isSearchInProgress = false;
             }
             return searchResults;
