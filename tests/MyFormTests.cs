@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -69,6 +71,30 @@ namespace SearchnDownload.Tests
             Assert.IsTrue(WaitUntil(() => Field<Label>(form, "lblPreviewStatus").Text == "结果显示", 30));
             CollectionAssert.AreEqual(ProviderTests.Matches("guitar").Take(4).Select(fields => fields[1]),
                 Field<Panel>(form, "previewPanel").Controls.Cast<PreviewControl>().Select(pc => pc.caption));
+        }
+
+        [Test]
+        public void DownloadAllBeforeAnySearchSearchesAndQueuesTheResults()
+        {
+            Assert.IsNotNull(Field<ArrayList>(form, "searchResults"));
+            typeof(MyForm).GetField("folderPath", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, Path.GetTempPath());
+            IVideoSearch obj = Field<IVideoSearch>(form, "obj");
+            // As if a download were running: it takes the queued results, and none is started.
+            obj.isDownloadInProgress = true;
+            try
+            {
+                Field<TextBox>(form, "tbKeywords").Text = "piano";
+                Field<Button>(form, "btnDownloadAll").PerformClick();
+                ListBox listBoxQueue = Field<ListBox>(form, "listBoxQueue");
+                Assert.IsTrue(WaitUntil(() => listBoxQueue.Items.Count == 3, 30));
+                string[] expected = ProviderTests.Matches("piano").Select(fields => "http://www.youtube.com/watch?v=" + fields[0]).ToArray();
+                CollectionAssert.AreEqual(expected, listBoxQueue.Items);
+                CollectionAssert.AreEqual(expected, obj.downloadQueue.ToArray().Cast<SearchProviders.YoutubeFields>().Select(yf => yf.youtubeURI));
+            }
+            finally
+            {
+                obj.isDownloadInProgress = false;
+            }
         }
     }
 }

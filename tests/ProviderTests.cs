@@ -51,6 +51,13 @@ namespace SearchnDownload.Tests
         }
 
         [Test]
+        public void SearchPagesPastFiftyAndStopsAtTheLastMatch()
+        {
+            Assert.AreEqual(60, provider.Search("guitar", 60).Count);
+            Assert.AreEqual(Matches("guitar").Count, provider.Search("guitar", 200).Count);
+        }
+
+        [Test]
         public void DownloadWritesTheVideoNamedAfterItsTitle()
         {
             string[] video = Matches("street")[0];
