@@ -88,14 +88,14 @@ class Handler(BaseHTTPRequestHandler):
         self.send_header("Content-Type", "video/x-flv")
         self.send_header("Content-Length", str(size))
         self.end_headers()
-        data = (b"FLV\x01\x05\x00\x00\x00\x09" + bytes(65536))[:size]
+        filler = memoryview(bytes(65536))
+        piece = b"FLV\x01\x05\x00\x00\x00\x09"[:size]
         sent, began = 0, time.monotonic()
         try:
-            while sent < size:
-                piece = data[:min(len(data), size - sent)]
+            while piece:
                 self.wfile.write(piece)
                 sent += len(piece)
-                data = bytes(65536)
+                piece = filler[:size - sent]
                 time.sleep(max(0, began + sent / RATE - time.monotonic()))
         except (BrokenPipeError, ConnectionResetError):
             pass
