@@ -60,7 +60,9 @@ namespace SearchnDownload.Tests
         [Test]
         public void DownloadWritesTheVideoNamedAfterItsTitle()
         {
+            // "Street party \o/ highlights": separators in a title become spaces.
             string[] video = Matches("street")[0];
+            string name = video[1].Replace('\\', ' ').Replace('/', ' ');
             string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
             Directory.CreateDirectory(folder);
             provider.downloadQueue.Enqueue(provider.Search("street", 1)[0]);
@@ -71,7 +73,7 @@ namespace SearchnDownload.Tests
             {
                 string file = null;
                 Assert.IsTrue(MyFormTests.WaitUntil(() =>
-                    (file = Directory.GetFiles(folder, video[1] + "(*).flv")
+                    (file = Directory.GetFiles(folder, name + "(*).flv")
                         .FirstOrDefault(f => new FileInfo(f).Length == long.Parse(video[3]))) != null, 30));
                 using (StreamReader reader = new StreamReader(file))
                     Assert.AreEqual("FLV", new string(new char[] { (char)reader.Read(), (char)reader.Read(), (char)reader.Read() }));

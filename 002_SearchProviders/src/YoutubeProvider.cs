@@ -73,7 +73,7 @@ namespace SearchProviders
 
         public int getOverallPercentage()
         {
-            if (_downloadQueue != null && fileSize != 0)
+            if (_downloadQueue != null && fileSize > 0)
             {
                 // Weights finished files as whole units plus the current file's share. Example: 1
                 // file done, current at 40%, 2 queued gives (40 + 100) / (2 + 1 + 1) = 35.
@@ -88,7 +88,7 @@ namespace SearchProviders
 
         public int getCurrentPercentage()
         {
-            if (fileSize != 0)
+            if (fileSize > 0)
             {
                 // Integer percent of the current file; stays 0 when the response gave no length,
                 // since fileSize is then -1 or 0.
@@ -104,6 +104,8 @@ namespace SearchProviders
         {
             string token, video_id, lang, sURI, title;
             int bytesSize = 0;
+            HttpWebResponse theRes = null;
+            Stream fsFileOut = null;
             YoutubeFields youtubeObj = new YoutubeFields();
             StartPosition = 0;
             fraction = 0;
@@ -129,7 +131,7 @@ namespace SearchProviders
                         HttpWebRequest theReq = (HttpWebRequest)WebRequest.Create(youtubeObj.youtubeURI);
                         theReq.Method = "GET";
                         theReq.Credentials = CredentialCache.DefaultCredentials;
-                        HttpWebResponse theRes = (HttpWebResponse)theReq.GetResponse();
+                        theRes = (HttpWebResponse)theReq.GetResponse();
                         StreamReader theResStream = new StreamReader(theRes.GetResponseStream());
                         string theResBody = theResStream.ReadToEnd();
                         theRes.Close();
@@ -174,11 +176,11 @@ namespace SearchProviders
                         // overwrite each other; the time contains ':' and '/', which the pattern
                         // below replaces.
                         title = title + "(" + DateTime.Now + ")";
-                        string Pattern = "[\\/:*?\"<>|]";
+                        string Pattern = "[\\\\/:*?\"<>|]";
                         title = System.Text.RegularExpressions.Regex.Replace(title, Pattern, " ");
                         // folderPath is concatenated directly, so it must end with a path
                         // separator.
-                        Stream fsFileOut = new FileStream(folderPath + title + ".flv", FileMode.Create);
+                        fsFileOut = new FileStream(folderPath + title + ".flv", FileMode.Create);
 
 
                         EndPosition = fileSize;
@@ -224,7 +226,13 @@ namespace SearchProviders
                 catch (System.Exception e)
                 {
                     // Any failure skips only the current item; the loop then continues with the
-                    // next queued entry.
+                    // next queued entry. What the item left open is closed, and the next file starts
+                    // at offset 0.
+                    if (fsFileOut != null)
+                        fsFileOut.Close();
+                    if (theRes != null)
+                        theRes.Close();
+                    StartPosition = 0;
                     MessageBox.Show(e.Message + ":" + youtubeObj.youtubeURI);
                 }
             }
