@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -74,26 +75,44 @@ namespace SearchnDownload.Tests
         }
 
         [Test]
-        public void DownloadAllBeforeAnySearchSearchesAndQueuesTheResults()
+        public void DownloadAllBeforeAnySearchDownloadsTheResultsAndShowsTheCurrentPicture()
         {
             Assert.IsNotNull(Field<ArrayList>(form, "searchResults"));
-            typeof(MyForm).GetField("folderPath", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, Path.GetTempPath());
+            string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(folder);
+            typeof(MyForm).GetField("folderPath", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, folder + Path.DirectorySeparatorChar);
             IVideoSearch obj = Field<IVideoSearch>(form, "obj");
-            // As if a download were running: it takes the queued results, and none is started.
-            obj.isDownloadInProgress = true;
+            // A download already running (GoDownload, without the callback's message box): it
+            // takes the queued results, and none is started.
+            Delegate download = Field<Delegate>(form, "delDownloadVideos");
+            Thread worker = new Thread(() => download.DynamicInvoke());
+            worker.IsBackground = true;
+            worker.Start();
+            // Controls touched off the UI thread throw, as under a debugger in .NET.
+            Control.CheckForIllegalCrossThreadCalls = true;
+            PictureBox pbCurrentFile = Field<PictureBox>(form, "pbCurrentFile");
+            bool pictureShown = false;
+            pbCurrentFile.Invalidated += (sender, e) => pictureShown = pbCurrentFile.Image != null;
             try
             {
+                Assert.IsTrue(WaitUntil(() => obj.isDownloadInProgress, 5));
                 Field<TextBox>(form, "tbKeywords").Text = "piano";
                 Field<Button>(form, "btnDownloadAll").PerformClick();
+                List<string[]> piano = ProviderTests.Matches("piano");
                 ListBox listBoxQueue = Field<ListBox>(form, "listBoxQueue");
                 Assert.IsTrue(WaitUntil(() => listBoxQueue.Items.Count == 3, 30));
-                string[] expected = ProviderTests.Matches("piano").Select(fields => "http://www.youtube.com/watch?v=" + fields[0]).ToArray();
-                CollectionAssert.AreEqual(expected, listBoxQueue.Items);
-                CollectionAssert.AreEqual(expected, obj.downloadQueue.ToArray().Cast<SearchProviders.YoutubeFields>().Select(yf => yf.youtubeURI));
+                CollectionAssert.AreEqual(piano.Select(fields => "http://www.youtube.com/watch?v=" + fields[0]), listBoxQueue.Items);
+                Assert.IsTrue(WaitUntil(() => piano.All(fields => Directory.GetFiles(folder, fields[1] + "(*).flv")
+                    .Any(f => new FileInfo(f).Length == long.Parse(fields[3]))), 30));
+                // The picture timer fires every 5 s.
+                Assert.IsTrue(WaitUntil(() => pictureShown, 10));
             }
             finally
             {
+                Control.CheckForIllegalCrossThreadCalls = false;
                 obj.isDownloadInProgress = false;
+                worker.Join(5000);
+                Directory.Delete(folder, true);
             }
         }
     }

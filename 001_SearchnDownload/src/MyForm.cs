@@ -88,7 +88,15 @@ namespace SearchnDownload
         void ShowCurrentPicture(object state)
         {
             if (obj.isDownloadInProgress == true && obj.currentlyDownloadingURI != string.Empty && obj.currentlyDownloadingURI != null)
-                pbCurrentFile.Load(obj.currentlyDownloadingURI);
+            {
+                if (this.InvokeRequired)
+                {
+                    this.BeginInvoke(new Action<object>(ShowCurrentPicture), state);
+                    return;
+                }
+                // LoadAsync shows the error image when the load fails, instead of throwing.
+                pbCurrentFile.LoadAsync(obj.currentlyDownloadingURI);
+            }
         }
 
         /// <summary>
@@ -314,6 +322,11 @@ namespace SearchnDownload
         /// </summary>
         private void DownloadAllCallBack(IAsyncResult result)
         {
+            if (this.InvokeRequired)
+            {
+                this.BeginInvoke(new Action<IAsyncResult>(DownloadAllCallBack), result);
+                return;
+            }
             if (searchResults.Count > 0)
             {
                 foreach (YoutubeFields yf in searchResults)
@@ -609,6 +622,10 @@ namespace SearchnDownload
             {
                 components.Dispose();
             }
+            if (disposing && timerMonitor != null)
+                timerMonitor.Dispose();
+            if (disposing && timerShowCurrentPicture != null)
+                timerShowCurrentPicture.Dispose();
             base.Dispose(disposing);
         }
 
