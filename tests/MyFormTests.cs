@@ -115,5 +115,33 @@ namespace SearchnDownload.Tests
                 Directory.Delete(folder, true);
             }
         }
+
+        [Test]
+        public void CancellingTheFolderDialogQueuesNothingAndLeavesEachDownloadButtonUsable()
+        {
+            Field<TextBox>(form, "tbKeywords").Text = "piano";
+            Field<TextBox>(form, "tbUrl").Text = "http://www.youtube.com/watch?v=" + ProviderTests.Matches("piano")[0][0];
+            Field<Button>(form, "btnSeePreview").PerformClick();
+            Assert.IsTrue(WaitUntil(() => Field<Label>(form, "lblPreviewStatus").Text == "结果显示", 30));
+            Field<CheckBox>(Field<Panel>(form, "previewPanel").Controls[0], "checkBox").Checked = true;
+            // Closes the folder dialog, as its Cancel button does.
+            System.Windows.Forms.Timer cancel = new System.Windows.Forms.Timer();
+            cancel.Interval = 200;
+            cancel.Tick += (sender, e) => { foreach (Form open in Application.OpenForms.Cast<Form>().Where(open => open != form).ToArray()) open.Close(); };
+            cancel.Start();
+            try
+            {
+                foreach (string name in new string[] { "btnDownloadSelected", "btnDownloadAll", "btnDownloadUrl" })
+                {
+                    Field<Button>(form, name).PerformClick();
+                    Assert.IsTrue(Field<Button>(form, name).Enabled, name);
+                }
+                Assert.AreEqual(0, Field<IVideoSearch>(form, "obj").downloadQueue.Count);
+            }
+            finally
+            {
+                cancel.Dispose();
+            }
+        }
     }
 }

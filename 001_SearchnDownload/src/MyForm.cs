@@ -262,11 +262,18 @@ namespace SearchnDownload
                             delDownloadVideos.BeginInvoke(new AsyncCallback(GoDownloadCallBack), null);
                         }
                     }
+                    else
+                    {
+                        // The folder dialog was cancelled, so nothing is queued.
+                        this.btnDownloadSelected.BackgroundImage = global::SearchnDownload.Properties.Resources.download_c;
+                        this.btnDownloadSelected.BackgroundImageLayout = ImageLayout.Center;
+                        btnDownloadSelected.Enabled = true;
+                        return;
+                    }
                     // i walks searchResults in step with previewPanel.Controls, so this relies on
                     // the panel holding exactly the PreviewControls added by LoadPreviewCallBack,
                     // in result order. Any other control type in the panel would throw
-                    // InvalidCastException here. This loop runs whether or not a folder was chosen
-                    // above.
+                    // InvalidCastException here.
                     foreach (PreviewControl pc in previewPanel.Controls)
                     {
 
@@ -411,6 +418,12 @@ namespace SearchnDownload
                         }
 
                     }
+                    else
+                    {
+                        this.btnDownloadAll.BackgroundImage = global::SearchnDownload.Properties.Resources.download_all_c;
+                        this.btnDownloadAll.BackgroundImageLayout = ImageLayout.Center;
+                        btnDownloadAll.Enabled = true;
+                    }
                     
                 }
                 else
@@ -540,6 +553,12 @@ namespace SearchnDownload
                     {
                         delDownloadVideos.BeginInvoke(new AsyncCallback(GoDownloadCallBack), null);
                     }
+                }
+                else
+                {
+                    this.btnDownloadUrl.BackgroundImage = global::SearchnDownload.Properties.Resources.download_c;
+                    this.btnDownloadUrl.BackgroundImageLayout = ImageLayout.Center;
+                    btnDownloadUrl.Enabled = true;
                 }
             }
             else
