@@ -77,7 +77,7 @@ namespace SearchProviders
             {
                 // Weights finished files as whole units plus the current file's share. Example: 1
                 // file done, current at 40%, 2 queued gives (40 + 100) / (2 + 1 + 1) = 35.
-                return (Int32)((((double)(StartPosition * 100) / (double)fileSize + fraction * 100) / (_downloadQueue.Count + fraction + 1)));
+                return (Int32)((((double)(StartPosition * 100) / fileSize + fraction * 100) / (_downloadQueue.Count + fraction + 1)));
             }
             else
             {
@@ -160,7 +160,7 @@ namespace SearchProviders
 
                         sURI = string.Format("http://www.youtube.com/get_video?video_id={0}&l={1}&t={2}&fmt=18", video_id, lang, token);
 
-                        startIdx = theResBody.IndexOf("<meta name=\"title\" content=\"") + 28; ;
+                        startIdx = theResBody.IndexOf("<meta name=\"title\" content=\"") + 28;
                         endIdx = theResBody.IndexOf("\">", startIdx + 1);
                         title = theResBody.Substring(startIdx, (endIdx - startIdx));
 
@@ -248,8 +248,7 @@ namespace SearchProviders
 
         public ArrayList Search(string keyWords, int max)
         {
-            int init = max;
-            toDownload = init;
+            toDownload = max;
             downloaded = 0;
             XmlDocument xdSource = new XmlDocument();
             xdSource.XmlResolver = null;
@@ -296,7 +295,7 @@ namespace SearchProviders
 
                         }
                         // Recomputed from the original max after each full page.
-                        toDownload = init - downloaded;
+                        toDownload = max - downloaded;
                     }
 
                     objReq.Method = "GET";
