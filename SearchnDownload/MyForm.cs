@@ -176,7 +176,7 @@ namespace SearchnDownload
                     // Lays the thumbnails out in a grid three columns wide. For example, the fifth
                     // result (i = 4) goes to column 4 % 3 = 1 and row 4 / 3 = 1, at (pc.Width,
                     // pc.Height).
-                    pc.Location = new System.Drawing.Point(((i % 3) * pc.Width), ((int)(i / 3)) * pc.Height);
+                    pc.Location = new System.Drawing.Point(((i % 3) * pc.Width), (i / 3) * pc.Height);
                     pc.uri = yf.thumbnailURI;
                     pc.caption = yf.comments;
                     pc.LoadPicture();
@@ -503,7 +503,7 @@ namespace SearchnDownload
             
             // All handlers use obj, so they rely on this Load handler having run. The cast throws
             // InvalidCastException if the object returned does not implement IVideoSearch.
-            obj = (IVideoSearch)ProviderHelper.CreateProvider("SearchProviders.YoutubeProvider");
+            obj = (IVideoSearch)ProviderHelper.CreateProvider(ListofProviders.YOUTUBE);
             
         }
         private void tbKeywords_KeyPress(object sender, KeyPressEventArgs e)
