@@ -77,7 +77,7 @@ namespace SearchProviders
             {
                 // Weights finished files as whole units plus the current file's share. Example: 1
                 // file done, current at 40%, 2 queued gives (40 + 100) / (2 + 1 + 1) = 35.
-                return (Int32)((((double)(StartPosition * 100) / fileSize + fraction * 100) / (_downloadQueue.Count + fraction + 1)));
+                return (Int32)((((double)(StartPosition * 100) / fileSize + completedFiles * 100) / (_downloadQueue.Count + completedFiles + 1)));
             }
             else
             {
@@ -97,7 +97,7 @@ namespace SearchProviders
             return 0;
         }
 
-        double fraction = 0;
+        double completedFiles = 0;
 
 
         public void Download(string folderPath)
@@ -108,7 +108,7 @@ namespace SearchProviders
             Stream fsFileOut = null;
             YoutubeFields youtubeObj = new YoutubeFields();
             StartPosition = 0;
-            fraction = 0;
+            completedFiles = 0;
             isDownloadInProgress = true;
             // Loops until isDownloadInProgress is cleared, sleeping while the queue is empty, so
             // new items queued later are picked up.
@@ -213,7 +213,7 @@ namespace SearchProviders
                         theRes.Close();
                         StartPosition = 0;
                         // Counts completed files for getOverallPercentage.
-                        fraction++;
+                        completedFiles++;
 
                     }
                     else
