@@ -15,7 +15,7 @@ namespace SearchProviders
     {
         public string youtubeURI;
         public string thumbnailURI;
-        public string comments;
+        public string title;
     }
 
     public class YoutubeProvider : IVideoSearch
@@ -326,7 +326,7 @@ namespace SearchProviders
                         // ends the search with what was gathered.
                         info.youtubeURI = xnResult.SelectSingleNode(uri, nsmRssChannel).Value;
                         info.thumbnailURI = xnResult.SelectSingleNode(thumb, media).Value;
-                        info.comments = xnResult.SelectSingleNode(title, nsmRssChannel).InnerText;
+                        info.title = xnResult.SelectSingleNode(title, nsmRssChannel).InnerText;
                         // info is a struct, so Add stores a copy and reusing the same variable is
                         // fine.
                         searchResults.Add(info);

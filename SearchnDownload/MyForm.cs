@@ -178,7 +178,7 @@ namespace SearchnDownload
                     // pc.Height).
                     pc.Location = new System.Drawing.Point(((i % 3) * pc.Width), (i / 3) * pc.Height);
                     pc.uri = yf.thumbnailURI;
-                    pc.caption = yf.comments;
+                    pc.caption = yf.title;
                     pc.LoadPicture();
                     previewPanel.Controls.Add(pc);
                     // Repainting after each control lets the thumbnails appear one by one rather

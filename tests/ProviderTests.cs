@@ -46,7 +46,7 @@ namespace SearchnDownload.Tests
                 YoutubeFields result = (YoutubeFields)results[i];
                 Assert.AreEqual("http://www.youtube.com/watch?v=" + expected[i][0], result.youtubeURI);
                 StringAssert.Contains(expected[i][0], result.thumbnailURI);
-                Assert.AreEqual(expected[i][1], result.comments);
+                Assert.AreEqual(expected[i][1], result.title);
             }
         }
 
